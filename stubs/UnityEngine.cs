@@ -67,11 +67,11 @@ namespace UnityEngine {
 			foreach (var c in components.ToList()) Call(c, methodName, value);
 		}
 
-		static void Call(Component c, string methodName, object value) {
+		internal static object Call(Component c, string methodName, object value) {
 			var m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m == null) return;
+			if (m == null) return null;
 			try {
-				m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
+				return m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
 			} catch (TargetInvocationException e) {
 				throw e.InnerException;
 			}
@@ -107,7 +107,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		/// <summary>Runs the coroutine through; each WaitForSeconds moves Time.time on.</summary>
 		public void StartCoroutine(string methodName) {
-			var routine = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
+			var routine = (IEnumerator)GameObject.Call(this, methodName, null);
 			while (routine.MoveNext())
 				if (routine.Current is WaitForSeconds wait) Time.time += wait.seconds;
 		}
