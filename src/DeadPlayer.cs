@@ -22,7 +22,8 @@ public class DeadPlayer : MonoBehaviour {
 	}
 
 	void Update() {
-		if (Global.dead_player==true) {
+		// An enemy kill restarts the level, so the level exit leaves the flag to the other instances.
+		if (Global.dead_player==true && gameObject.name!="next_livel") {
 			// Cleared before handling so one request restarts only once.
 			Global.dead_player=false;
 			PlayerDead();

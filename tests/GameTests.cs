@@ -108,13 +108,16 @@ public class GameTests {
 
 	[Fact]
 	public void DeadPlayerFlagRestartsOnce() {
+		var exit = Pit("next_livel");
 		var pit = Pit("pit");
 		Global.dead_player = true;
+		exit.SendMessage("Update");
 		pit.SendMessage("Update");
 		pit.SendMessage("Update");
 		Assert.False(Global.dead_player);
 		Assert.Equal(0, Global.num_score);
 		Assert.Equal(1f, Time.time);
+		Assert.Equal("level1", Application.loadedLevelName);
 	}
 
 	[Fact]
