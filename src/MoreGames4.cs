@@ -36,6 +36,7 @@ public class MoreGames4 : MonoBehaviour {
 			lockbotton=true;
 
 		}
+		if (!Input.GetMouseButton(0)) lockbotton=false;
 
 	}
 	void OnMouseExit () {
