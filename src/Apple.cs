@@ -13,7 +13,7 @@ public class Apple : MonoBehaviour
 			{
 				Global.num_score += 100;
 				gameObject.transform.Translate(0f, 0f, -400f);
-				Instantiate(FX, gameObject.transform.position, new Quaternion(0f, 0f, 0f, 0f));
+				Instantiate(FX, gameObject.transform.position, Quaternion.identity);
 				Destroy(gameObject);
 				// PlayClipAtPoint uses its own temporary source, so the sound outlives this
 				// destroyed object.

@@ -16,7 +16,7 @@ public class Bunny : MonoBehaviour {
 			// The effect spawns at this shifted z.
 			gameObject.transform.Translate(0, 0, 400);
 			
-			GameObject _send = (GameObject)Instantiate(FX, gameObject.transform.position,new Quaternion(0,0,0,0));
+			GameObject _send = (GameObject)Instantiate(FX, gameObject.transform.position,Quaternion.identity);
 			Destroy(_send,2);
 			// Played detached, so the sound survives this object's destruction.
 			AudioSource.PlayClipAtPoint(Sound, col.gameObject.transform.position);

@@ -17,7 +17,7 @@ public class Grib: MonoBehaviour {
 
 			gameObject.transform.Translate(0.0f,0.0f,-400.0f);
 
-			GameObject _nazv = (GameObject) Instantiate (FX, gameObject.transform.position, new Quaternion(0,0,0,0));
+			GameObject _nazv = (GameObject) Instantiate (FX, gameObject.transform.position, Quaternion.identity);
 		   	Destroy (_nazv, 2);
 			// PlayClipAtPoint uses its own temporary source, so the sound outlives this Destroy.
 			AudioSource.PlayClipAtPoint(Sound, col.gameObject.transform.position);
