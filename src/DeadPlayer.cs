@@ -41,8 +41,7 @@ public class DeadPlayer : MonoBehaviour {
 		if (System.String.IsNullOrEmpty(Global.vk_id) == false) 
 		{
 			Global.star_send=true;
-			string real_strng2 = Global.str_send1;
-			string output = string.Format(real_strng2, Global.num_score );
+			string output = string.Format(Global.str_send1, Global.num_score );
 			SocialManager.PostToWall(output);
 		}
 
