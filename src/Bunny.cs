@@ -16,8 +16,8 @@ public class Bunny : MonoBehaviour {
 			// The effect spawns at this shifted z.
 			gameObject.transform.Translate(0, 0, 400);
 			
-			GameObject _send = (GameObject)Instantiate(FX, gameObject.transform.position,Quaternion.identity);
-			Destroy(_send,2);
+			GameObject effect = (GameObject)Instantiate(FX, gameObject.transform.position,Quaternion.identity);
+			Destroy(effect,2);
 			// Played detached, so the sound survives this object's destruction.
 			AudioSource.PlayClipAtPoint(Sound, col.gameObject.transform.position);
 			

@@ -17,8 +17,8 @@ public class Grib: MonoBehaviour {
 
 			gameObject.transform.Translate(0.0f,0.0f,-400.0f);
 
-			GameObject _nazv = (GameObject) Instantiate (FX, gameObject.transform.position, Quaternion.identity);
-		   	Destroy (_nazv, 2);
+			GameObject effect = (GameObject) Instantiate (FX, gameObject.transform.position, Quaternion.identity);
+		   	Destroy (effect, 2);
 			// PlayClipAtPoint uses its own temporary source, so the sound outlives this Destroy.
 			AudioSource.PlayClipAtPoint(Sound, col.gameObject.transform.position);
 			Destroy (gameObject);
