@@ -18,7 +18,7 @@ public class PatrolEnemy : MonoBehaviour {
 	
 	private float normalizedHorizontalSpeed;
 
-	private Puppet2D_GlobalControl _ikHanle;
+	private Puppet2D_GlobalControl _ikHandle;
 	private CharacterController2D _controller;
 	private Animator _animator;
 	public Vector3 _velocity;
@@ -28,7 +28,7 @@ public class PatrolEnemy : MonoBehaviour {
 	
 	void Awake(){
 		_controller = GetComponent<CharacterController2D>();
-		_ikHanle = GetComponent<Puppet2D_GlobalControl>();
+		_ikHandle = GetComponent<Puppet2D_GlobalControl>();
 		_animator = GetComponent<Animator>();
 		
 		_animator.Play ( Animator.StringToHash("Begaet"));		
@@ -55,14 +55,14 @@ public class PatrolEnemy : MonoBehaviour {
 		
 	// Probe one unit ahead in the travel direction (speed is -1, 0 or 1); with no platform within
 	// 1 unit below, turn around. While airborne nothing is hit, so direction toggles every frame.
-	Vector3 ORIGIN = this.transform.position;
-		ORIGIN.x += normalizedHorizontalSpeed;
+	Vector3 origin = this.transform.position;
+		origin.x += normalizedHorizontalSpeed;
 		
-		Debug.DrawRay(ORIGIN, new Vector2(0, -1), Color.red);
-		RaycastHit2D col = Physics2D.Raycast(ORIGIN, new Vector2(0, -1),1f,platformMask);
-		if(col==false){
+		Debug.DrawRay(origin, new Vector2(0, -1), Color.red);
+		RaycastHit2D ground = Physics2D.Raycast(origin, new Vector2(0, -1),1f,platformMask);
+		if(ground==false){
 			
-			if(!_ikHanle.flip){_ikHanle.flip=true; normalizedHorizontalSpeed = 1;} else{_ikHanle.flip=false;normalizedHorizontalSpeed = -1;}}; 
+			if(!_ikHandle.flip){_ikHandle.flip=true; normalizedHorizontalSpeed = 1;} else{_ikHandle.flip=false;normalizedHorizontalSpeed = -1;}}; 
 		
 		
 	
@@ -96,25 +96,25 @@ public class PatrolEnemy : MonoBehaviour {
 		
 		   Debug.DrawRay(this.transform.position, new Vector2(0,2), Color.red);
 		  // A player within 2 units above counts as a stomp.
-		  RaycastHit2D coll = Physics2D.Raycast(this.transform.position, new Vector2(0,1.8f),2f,playerMask);
-		 if(coll!=false){
+		  RaycastHit2D playerAbove = Physics2D.Raycast(this.transform.position, new Vector2(0,1.8f),2f,playerMask);
+		 if(playerAbove!=false){
 			 
 			 // The effect and bonuses below spawn at this shifted z.
 			 gameObject.transform.Translate(0, 0, -400);
 			 
 			Instantiate (FX,gameObject.transform.position, gameObject.transform.rotation);
 			// Range excludes its max, giving 1 to 4 bonuses.
-			int r1 = UnityEngine.Random.Range(0,4)+1;
+			int bonusCount = UnityEngine.Random.Range(0,4)+1;
 			
-			for(int i=0;i<r1;i++){
+			for(int i=0;i<bonusCount;i++){
 				
-				int r2 = UnityEngine.Random.Range(0,2);
+				int bonusKind = UnityEngine.Random.Range(0,2);
 				// Offset is 0 to 4.0 in 0.8 steps, so x spans -2.5 to +1.5.
-				float r3 = UnityEngine.Random.Range(0,6)*0.8f;
+				float offset = UnityEngine.Random.Range(0,6)*0.8f;
 				Vector3 pos = gameObject.transform.position;
-				pos.x = pos.x - 2.5f + r3;
+				pos.x = pos.x - 2.5f + offset;
 				
-				if(r2==0){					
+				if(bonusKind==0){					
 					
 					Instantiate(newBonus2,pos,gameObject.transform.rotation);
 				
